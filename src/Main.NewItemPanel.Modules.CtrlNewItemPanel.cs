@@ -14,7 +14,7 @@ using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Library.BaseTabControl;
 using PELDEBEX.ServerCluster.License;
-using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Common;
 using TabPage = PELDEBEX.Client.Framework.Main.NewItemPanel.TabPage;
 
 namespace PELDEBEX.Client.Main.NewItemPanel {
@@ -225,13 +225,13 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
         private void AttachEventHandlers() {
             Load += OnLoad;
             m_tclMain.SelectedPageChanged += TabPage_SelectedPageChanged;
-            LanguageService.LanguageChanged += OnLanguageChanged;
+            LanguageService.OnLanguageChanged += OnLanguageChanged;
         }
 
         public override void RegisterHandlers() {
-            AddSupportedAction("WhatsItemCountChange", SetItemCountMessageReceived, false);
-            AddSupportedAction("WhatsGetSelectedTapPage", GetSelectedPage, false);
-            AddSupportedAction("WhatsNewItemPanelShowTabPage", ShowTabPageMessageReceived, false);
+            AddSupportedAction("WhatsItemCountChange", SetItemCountMessageReceived);
+            AddSupportedAction("WhatsGetSelectedTapPage", GetSelectedPage);
+            AddSupportedAction("WhatsNewItemPanelShowTabPage", ShowTabPageMessageReceived);
         }
 
 
@@ -335,10 +335,14 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
         }
 
         /// <summary>
-        /// Answers which work area is shown, as a TabPageSelectedArgs. It returns null when the
-        /// selected page matches none of the pages listed.
+        /// Answers which work area is shown, as a TabPageSelectedArgs. It returns null when no page
+        /// is selected or the selected page matches none of the pages listed.
         /// </summary>
         private EventArgs GetSelectedPage(String queue, Object data, EventArgs e) {
+            // The fields of unlicensed tabs are null, so no selection would match the first of them.
+            if(m_tclMain.SelectedTabPage == null) {
+                return null;
+            }
             if(m_tclMain.SelectedTabPage == m_tabEmail)        { return new TabPageSelectedArgs(TabPage.Email);        }
             if(m_tclMain.SelectedTabPage == m_tabGathering)    { return new TabPageSelectedArgs(TabPage.Gathering);    }
             // The Roster page is reported as TabPage.Customer, not as a Roster value.
@@ -415,7 +419,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                     // m_tabEmail. The module is therefore parented to that page and moves and
                     // hides with it.
                     m_iEmailModule = ModuleInfoCollection.InstanceOf()["Main.EmailPanel.Modules.CtrlEmailPanel"].CreateModule(this, true);
-                    m_iEmailModule.ShowUI(false, m_tabEmail, true);
+                    m_iEmailModule.ShowUI(false, m_tabEmail);
                 }
                 ((Control)m_iEmailModule).Refresh();
                 ((Control)m_iEmailModule).Focus();
@@ -432,7 +436,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Gathering));
                 if(ModuleInfoCollection.InstanceOf()["Main.GatheringPanel.Modules.CtrlGatheringPanel"].NumItems == 0) {
                     m_iGatheringModule = ModuleInfoCollection.InstanceOf()["Main.GatheringPanel.Modules.CtrlGatheringPanel"].CreateModule(this, true);
-                    m_iGatheringModule.ShowUI(false, m_tabGathering, true);
+                    m_iGatheringModule.ShowUI(false, m_tabGathering);
                 }
                 ((Control)m_iGatheringModule).Focus();
 
@@ -445,7 +449,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Customer));
                 if(ModuleInfoCollection.InstanceOf()["Main.RosterPanel.Modules.CtrlRosterPanel"].NumItems == 0) {
                     m_iRosterModule = ModuleInfoCollection.InstanceOf()["Main.RosterPanel.Modules.CtrlRosterPanel"].CreateModule(this, true);
-                    m_iRosterModule.ShowUI(false, m_tabRoster, true);
+                    m_iRosterModule.ShowUI(false, m_tabRoster);
                 }
                 ((Control)m_iRosterModule).Focus();
 
@@ -458,7 +462,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Invoice));
                 if(ModuleInfoCollection.InstanceOf()["Main.InvoicePanel.Modules.CtrlInvoicePanel"].NumItems == 0) {
                     m_iInvoiceModule = ModuleInfoCollection.InstanceOf()["Main.InvoicePanel.Modules.CtrlInvoicePanel"].CreateModule(this, true);
-                    m_iInvoiceModule.ShowUI(false, m_tabInvoice, true);
+                    m_iInvoiceModule.ShowUI(false, m_tabInvoice);
                 }
                 ((Control)m_iInvoiceModule).Focus();
 
@@ -471,7 +475,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Waybill));
                 if(ModuleInfoCollection.InstanceOf()["Main.WaybillPanel.Modules.CtrlWaybillPanel"].NumItems == 0) {
                     m_iWaybillModule = ModuleInfoCollection.InstanceOf()["Main.WaybillPanel.Modules.CtrlWaybillPanel"].CreateModule(this, true);
-                    m_iWaybillModule.ShowUI(false, m_tabWaybill, true);
+                    m_iWaybillModule.ShowUI(false, m_tabWaybill);
                 }
                 ((Control)m_iWaybillModule).Focus();
 
@@ -484,7 +488,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Ticket));
                 if(ModuleInfoCollection.InstanceOf()["Main.TicketPanel.Modules.CtrlTicketPanel"].NumItems == 0) {
                     m_iTicketModule = ModuleInfoCollection.InstanceOf()["Main.TicketPanel.Modules.CtrlTicketPanel"].CreateModule(this, true);
-                    m_iTicketModule.ShowUI(false, m_tabTicket, true);
+                    m_iTicketModule.ShowUI(false, m_tabTicket);
                 }
                 ((Control)m_iTicketModule).Focus();
 
@@ -497,7 +501,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Scan));
                 if(ModuleInfoCollection.InstanceOf()["Main.ScanPanel.Modules.CtrlScanPanel"].NumItems == 0) {
                     m_iScanModule = ModuleInfoCollection.InstanceOf()["Main.ScanPanel.Modules.CtrlScanPanel"].CreateModule(this, true);
-                    m_iScanModule.ShowUI(false, m_tabScan, true);
+                    m_iScanModule.ShowUI(false, m_tabScan);
                 }
                 ((Control)m_iScanModule).Refresh();
                 ((Control)m_iScanModule).Focus();
@@ -511,7 +515,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Appointment));
                 if(ModuleInfoCollection.InstanceOf()["Main.AppointmentPanel.Modules.CtrlAppointmentPanel"].NumItems == 0) {
                     m_iAppointmentModule = ModuleInfoCollection.InstanceOf()["Main.AppointmentPanel.Modules.CtrlAppointmentPanel"].CreateModule(this, true);
-                    m_iAppointmentModule.ShowUI(false, m_tabAppointment, true);
+                    m_iAppointmentModule.ShowUI(false, m_tabAppointment);
                 }
                 ((Control)m_iAppointmentModule).Refresh();
                 ((Control)m_iAppointmentModule).Focus();
@@ -526,7 +530,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 if(ModuleInfoCollection.InstanceOf()["Main.CallPanel.Modules.CtrlCallPanel"].NumItems == 0) {
                     // The Call page's module is held in m_iCustomerModule.
                     m_iCustomerModule = ModuleInfoCollection.InstanceOf()["Main.CallPanel.Modules.CtrlCallPanel"].CreateModule(this, true);
-                    m_iCustomerModule.ShowUI(false, m_tabCall, true);
+                    m_iCustomerModule.ShowUI(false, m_tabCall);
                 }
                 ((Control)m_iCustomerModule).Focus();
 
@@ -539,7 +543,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Note));
                 if(ModuleInfoCollection.InstanceOf()["Main.NotePanel.Modules.CtrlNotePanel"].NumItems == 0) {
                     m_iNoteModule = ModuleInfoCollection.InstanceOf()["Main.NotePanel.Modules.CtrlNotePanel"].CreateModule(this, true);
-                    m_iNoteModule.ShowUI(false, m_tabNote, true);
+                    m_iNoteModule.ShowUI(false, m_tabNote);
                 }
                 ((Control)m_iNoteModule).Focus();
 
@@ -552,7 +556,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Task));
                 if(ModuleInfoCollection.InstanceOf()["Main.TaskPanel.Modules.CtrlTaskPanel"].NumItems == 0) {
                     m_iTaskModule = ModuleInfoCollection.InstanceOf()["Main.TaskPanel.Modules.CtrlTaskPanel"].CreateModule(this, true);
-                    m_iTaskModule.ShowUI(false, m_tabTask, true);
+                    m_iTaskModule.ShowUI(false, m_tabTask);
                 }
                 ((Control)m_iTaskModule).Focus();
 
@@ -565,7 +569,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Opportunity));
                 if(ModuleInfoCollection.InstanceOf()["Main.OpportunityPanel.Modules.CtrlOpportunityPanel"].NumItems == 0) {
                     m_iOpportunityModule = ModuleInfoCollection.InstanceOf()["Main.OpportunityPanel.Modules.CtrlOpportunityPanel"].CreateModule(this, true);
-                    m_iOpportunityModule.ShowUI(false, m_tabOpportunity, true);
+                    m_iOpportunityModule.ShowUI(false, m_tabOpportunity);
                 }
                 ((Control)m_iOpportunityModule).Focus();
 
@@ -578,7 +582,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.SavedSearch));
                 if(ModuleInfoCollection.InstanceOf()["Main.SavedSearchPanel.Modules.CtrlSavedSearchPanel"].NumItems == 0) {
                     m_iSavedSearchModule = ModuleInfoCollection.InstanceOf()["Main.SavedSearchPanel.Modules.CtrlSavedSearchPanel"].CreateModule(this, true);
-                    m_iSavedSearchModule.ShowUI(false, m_tabSavedSearch, true);
+                    m_iSavedSearchModule.ShowUI(false, m_tabSavedSearch);
                 }
                 ((Control)m_iSavedSearchModule).Focus();
 
@@ -591,7 +595,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.SMS));
                 if(ModuleInfoCollection.InstanceOf()["Main.SMSPanel.Modules.CtrlSMSPanel"].NumItems == 0) {
                     m_iSMSModule = ModuleInfoCollection.InstanceOf()["Main.SMSPanel.Modules.CtrlSMSPanel"].CreateModule(this, true);
-                    m_iSMSModule.ShowUI(false, m_tabSMS, true);
+                    m_iSMSModule.ShowUI(false, m_tabSMS);
                 }
                 ((Control)m_iSMSModule).Focus();
 
@@ -633,7 +637,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(disposing) {
                 // LanguageService is referenced through its type, so the subscription is removed
                 // here. Otherwise the service would keep calling into a disposed control.
-                LanguageService.LanguageChanged -= OnLanguageChanged;
+                LanguageService.OnLanguageChanged -= OnLanguageChanged;
 
                 if(components!=null) {
                     components.Dispose();

@@ -6,7 +6,6 @@ using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Attributes;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Global;
-using PELDEBEX.Client.Common;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Framework.Main.NewItemPanel;
 using PELDEBEX.Client.Framework.Main.NewItemPanel.EventArgs;
@@ -248,6 +247,9 @@ namespace PELDEBEX.Client.Main.NewItemPanel
         /// </summary>
         private EventArgs GetCurrentPanel(string key, object sender, EventArgs e)
         {
+            // The fields of unlicensed tabs are null, so no selection would match the first of them.
+            if (m_tclMain.SelectedTabPage == null)
+                return null;
             if (m_tclMain.SelectedTabPage == m_tpgEmailLog)
                 return new PELDEBEX.Client.Framework.Main.NewItemPanel.EventArgs.TabPageSelectedArgs(PELDEBEX.Client.Framework.Main.NewItemPanel.TabPage.Email);
             else if (m_tclMain.SelectedTabPage == m_tpgFaxLog)
@@ -320,6 +322,10 @@ namespace PELDEBEX.Client.Main.NewItemPanel
         #region Event Handlers
         private void m_tclMain_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
         {
+            // ShowTabPage of an unlicensed type leaves no tab selected: nothing to load or announce.
+            if (m_tclMain.SelectedTabPage == null)
+                return;
+
             if (m_tclMain.SelectedTabPage == m_tpgEmailLog)
             {
                 // Inform Inspector to change

@@ -1,0 +1,9 @@
+namespace PELDEBEX.Library.BaseTabControl
+{
+    /// <summary>
+    /// The client's tab control.
+    /// </summary>
+    public class ctrlBaseTabControl : DevExpress.XtraTab.XtraTabControl
+    {
+    }
+}
