@@ -388,7 +388,9 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             else if(eArg.Type==ItemType.Ticket)       { m_tclMain.SelectedTabPage = m_tabTicket;       }
             else if(eArg.Type==ItemType.Product)      { m_tclMain.SelectedTabPage = m_tabProduct;      }
             else if(eArg.Type==ItemType.Note)         { m_tclMain.SelectedTabPage = m_tabNote;         }
+            else if(eArg.Type==ItemType.Scan)         { m_tclMain.SelectedTabPage = m_tabScan;         }
             else if(eArg.Type==ItemType.Call)         { m_tclMain.SelectedTabPage = m_tabCall;         }
+            else if(eArg.Type==ItemType.Appointment)  { m_tclMain.SelectedTabPage = m_tabAppointment;  }
             else if(eArg.Type==ItemType.Task)         { m_tclMain.SelectedTabPage = m_tabTask;         }
             else if(eArg.Type==ItemType.Opportunity)  { m_tclMain.SelectedTabPage = m_tabOpportunity;  }
             else if(eArg.Type==ItemType.SavedSearch)  { m_tclMain.SelectedTabPage = m_tabSavedSearch;  }

@@ -234,9 +234,9 @@ namespace PELDEBEX.Client.Main.NewItemPanel
                 case ItemType.Sales:
                     have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
                     if (!have)
-                        m_tpgSalesLog.Tooltip = LanguageService.GetString("Common.Entity.OpportunityPlural");
+                        m_tpgSalesLog.Tooltip = LanguageService.GetString("Common.Entity.SalesPlural");
                     else
-                        m_tpgSalesLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.OpportunityPlural"), args.IncomingKnown, args.IncomingUnknown);
+                        m_tpgSalesLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.SalesPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
             }
         }
@@ -300,6 +300,12 @@ namespace PELDEBEX.Client.Main.NewItemPanel
                         m_tclMain.SelectedTabPage=m_tpgPhoneLog;
                     else if(args.Type==ItemType.Recording)
                         m_tclMain.SelectedTabPage=m_tpgRecordingLog;
+                    else if(args.Type==ItemType.Fax)
+                        m_tclMain.SelectedTabPage=m_tpgFaxLog;
+                    else if(args.Type==ItemType.ScanFile)
+                        m_tclMain.SelectedTabPage=m_tpgScanLog;
+                    else if(args.Type==ItemType.Calendar)
+                        m_tclMain.SelectedTabPage=m_tpgCalendarLog;
                     else if(args.Type==ItemType.Task )
                         m_tclMain.SelectedTabPage=m_tpgTaskLog;
                     else if(args.Type==ItemType.Opportunity)

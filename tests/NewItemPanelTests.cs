@@ -122,17 +122,20 @@ namespace PELDEBEX.Client.Tests
             }
         }
 
-        [Fact]
-        public void ShowTabPageOfATypeOutsideTheChainKeepsTheSelectionAndOfAnUnlicensedTypeSelectsNone()
+        [Theory]
+        [InlineData(Panel, "Main.NewItemPanel.SupportedKeys.ShowTabPage", "Main.NewItemPanel.SupportedKeys.GetCurrentPanel", ItemType.SMS, ItemType.ScanFile)]
+        [InlineData(OtherPanel, "WhatsNewItemPanelShowTabPage", "WhatsGetSelectedTapPage", ItemType.Fax, ItemType.Scan)]
+        public void ShowTabPageOfATypeOutsideTheChainKeepsTheSelectionAndOfAnUnlicensedTypeSelectsNone(string panelName, string key, string currentKey, ItemType outside, ItemType unlicensed)
         {
             using (Form form = new Form())
             {
-                BaseUserControl panel = Open(Panel, form);
-                panel.ExecuteSupportedAction("Main.NewItemPanel.SupportedKeys.ShowTabPage", this, new ShowTabPageArgs { Type = ItemType.Fax });
+                BaseUserControl panel = Open(panelName, form);
+                Tabs(panel).SelectedTabPage = Page(panel, "Task");
+                panel.ExecuteSupportedAction(key, this, new ShowTabPageArgs { Type = outside });
                 Assert.Equal("Task", Tabs(panel).SelectedTabPage.Name);
-                panel.ExecuteSupportedAction("Main.NewItemPanel.SupportedKeys.ShowTabPage", this, new ShowTabPageArgs { Type = ItemType.Email });
+                panel.ExecuteSupportedAction(key, this, new ShowTabPageArgs { Type = unlicensed });
                 Assert.Null(Tabs(panel).SelectedTabPage);
-                Assert.Null(panel.ExecuteSupportedAction("Main.NewItemPanel.SupportedKeys.GetCurrentPanel", this, null));
+                Assert.Null(panel.ExecuteSupportedAction(currentKey, this, null));
             }
         }
 
@@ -151,13 +154,13 @@ namespace PELDEBEX.Client.Tests
                     other.ExecuteSupportedAction("WhatsItemCountChange", this, new SetItemCountArgs { ItemType = ItemType.Task, Count = 4 });
                     other.ExecuteSupportedAction("WhatsItemCountChange", this, new SetItemCountArgs { ItemType = ItemType.SMS, IncomingKnown = 7 });
                     Assert.Equal("Tasks [3/2]", Page(panel, "Task").Tooltip);
-                    Assert.Equal("Opportunities", Page(panel, "Sales").Tooltip);
+                    Assert.Equal("Sales", Page(panel, "Sales").Tooltip);
                     Assert.Equal("Tasks [4]", Page(other, "Task").Tooltip);
                     Assert.Equal("SMS messages", Page(other, "SMS").Tooltip);
 
                     LanguageService.ChangeLanguage("de");
                     Assert.Equal("Aufgaben [3/2]", Page(panel, "Task").Tooltip);
-                    Assert.Equal("Verkaufschancen", Page(panel, "Sales").Tooltip);
+                    Assert.Equal("Verkäufe", Page(panel, "Sales").Tooltip);
                     Assert.Equal("Aufgaben [4]", Page(other, "Task").Tooltip);
                 }
                 finally
