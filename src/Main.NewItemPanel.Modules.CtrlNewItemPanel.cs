@@ -25,7 +25,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
     [Module("Main.NewItemPanel.Modules.CtrlNewItemPanel")]
     public sealed class CtrlNewItemPanel : BaseUserControl {
         private IModule m_iEmailModule;
-        private IModule m_iCustomerModule;
+        private IModule m_iCallModule;
         private IModule m_iScanModule;
         private IModule m_iRosterModule;
         private IModule m_iGatheringModule;
@@ -60,8 +60,8 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
         private readonly Dictionary<ItemType, SetItemCountArgs> m_dicItemNumber;
 
         public CtrlNewItemPanel() {
-            // The dictionary must exist before SetupUi, because SetupUi ends by calling Enums,
-            // which iterates it.
+            // The dictionary must exist before SetupUi, because SetupUi ends by calling
+            // ChangeUILanguage, which iterates it.
             m_dicItemNumber = new Dictionary<ItemType, SetItemCountArgs>();
             InitializeComponent();
 
@@ -218,7 +218,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             m_tclMain.SelectedTabPage = null;
             // At construction the count dictionary is still empty, so this leaves the tooltips as
             // set above.
-            Enums();
+            ChangeUILanguage();
             ResumeLayout(false);
         }
 
@@ -247,7 +247,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
         /// Applies an incoming count to the matching tooltip, then remembers it. A later message
         /// for the same item type replaces the stored one.
         /// </summary>
-        private EventArgs SetItemCountMessageReceived(String queue, Object data, EventArgs e) {
+        private EventArgs SetItemCountMessageReceived(String key, Object sender, EventArgs e) {
             // A direct cast, so the message arguments are expected to be SetItemCountArgs. Any
             // other type throws InvalidCastException.
             SetItemCountArgs eArg = (SetItemCountArgs)e;
@@ -338,7 +338,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
         /// Answers which work area is shown, as a TabPageSelectedArgs. It returns null when no page
         /// is selected or the selected page matches none of the pages listed.
         /// </summary>
-        private EventArgs GetSelectedPage(String queue, Object data, EventArgs e) {
+        private EventArgs GetSelectedPage(String key, Object sender, EventArgs e) {
             // The fields of unlicensed tabs are null, so no selection would match the first of them.
             if(m_tclMain.SelectedTabPage == null) {
                 return null;
@@ -367,7 +367,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
         /// With IfShowAll set, all tab headers are shown and the current selection is kept.
         /// Otherwise the headers are hidden and only the requested page is brought forward.
         /// </summary>
-        private EventArgs ShowTabPageMessageReceived(String queue, Object data, EventArgs e) {
+        private EventArgs ShowTabPageMessageReceived(String key, Object sender, EventArgs e) {
             // A direct cast, so the message arguments are expected to be ShowTabPageArgs.
             ShowTabPageArgs eArg = (ShowTabPageArgs)e;
             if(eArg.IfShowAll) {
@@ -530,11 +530,10 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             else if(m_tclMain.SelectedTabPage == m_tabCall) {
                 RaiseSupportedEvent("NewItemPanelTabSelected", this, new TabPageSelectedArgs(TabPage.Call));
                 if(ModuleInfoCollection.InstanceOf()["Main.CallPanel.Modules.CtrlCallPanel"].NumItems == 0) {
-                    // The Call page's module is held in m_iCustomerModule.
-                    m_iCustomerModule = ModuleInfoCollection.InstanceOf()["Main.CallPanel.Modules.CtrlCallPanel"].CreateModule(this, true);
-                    m_iCustomerModule.ShowUI(false, m_tabCall);
+                    m_iCallModule = ModuleInfoCollection.InstanceOf()["Main.CallPanel.Modules.CtrlCallPanel"].CreateModule(this, true);
+                    m_iCallModule.ShowUI(false, m_tabCall);
                 }
-                ((Control)m_iCustomerModule).Focus();
+                ((Control)m_iCallModule).Focus();
 
                 ModuleInfoCollection.DefaultModule.RaiseSupportedEvent(
                     "NewItemPanelTabChangedOnWhatsNewItemPanel",
@@ -614,16 +613,16 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
         /// </summary>
         private void OnLanguageChanged(Object sender, String languageId) {
             if(InvokeRequired) {
-                BeginInvoke(new Action(Enums));
+                BeginInvoke(new Action(ChangeUILanguage));
                 return;
             }
-            Enums();
+            ChangeUILanguage();
         }
 
         /// <summary>
         /// Reapplies every stored count so the tooltips use the current language strings.
         /// </summary>
-        private void Enums() {
+        private void ChangeUILanguage() {
             UpdateItemNumbers();
         }
 
