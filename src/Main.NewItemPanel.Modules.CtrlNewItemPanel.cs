@@ -87,7 +87,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(Global.Global.IsEnabled(ClientFeatureType.Email)) {
                 m_tabEmail = new XtraTabPage {
                     Name = "Email",
-                    ImageIndex = (int)ControlIconList.Email,
+                    ImageIndex = ControlIconList.Email,
                     Tooltip = ItemName.EmailPlural
                 };
                 m_tclMain.TabPages.Add(m_tabEmail);
@@ -98,7 +98,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(Global.Global.IsEnabled(ClientFeatureType.ProductModule)) {
                 m_tabRoster = new XtraTabPage {
                     Name = "Roster",
-                    ImageIndex = (int)ControlIconList.Roster,
+                    ImageIndex = ControlIconList.Roster,
                     Tooltip = ItemName.RosterPlural
                 };
                 m_tclMain.TabPages.Add(m_tabRoster);
@@ -106,7 +106,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 if(Global.Global.IsEnabled(ClientFeatureType.General)) {
                     m_tabGathering = new XtraTabPage {
                         Name = "Gathering",
-                        ImageIndex = (int)ControlIconList.Gathering,
+                        ImageIndex = ControlIconList.Gathering,
                         Tooltip = ItemName.GatheringPlural
                     };
                     m_tclMain.TabPages.Add(m_tabGathering);
@@ -116,7 +116,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(Global.Global.IsEnabled(ClientFeatureType.Orders)) {
                 m_tabInvoice = new XtraTabPage {
                     Name = "Invoice",
-                    ImageIndex = (int)ControlIconList.Invoice,
+                    ImageIndex = ControlIconList.Invoice,
                     Tooltip = ItemName.InvoicePlural
                 };
                 m_tclMain.TabPages.Add(m_tabInvoice);
@@ -125,14 +125,14 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
                 // the tab control here.
                 m_tabProduct = new XtraTabPage {
                     Name = "Product",
-                    ImageIndex = (int)ControlIconList.PurchaseOrder
+                    ImageIndex = ControlIconList.PurchaseOrder
                 };
             }
 
             if(Global.Global.IsEnabled(ClientFeatureType.Waybill)) {
                 m_tabWaybill = new XtraTabPage {
                     Name = "Waybill",
-                    ImageIndex = (int)ControlIconList.Waybill,
+                    ImageIndex = ControlIconList.Waybill,
                     Tooltip = ItemName.WaybillPlural
                 };
                 m_tclMain.TabPages.Add(m_tabWaybill);
@@ -141,7 +141,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(Global.Global.IsEnabled(ClientFeatureType.Ticket)) {
                 m_tabTicket = new XtraTabPage {
                     Name = "Ticket",
-                    ImageIndex = (int)ControlIconList.Ticket,
+                    ImageIndex = ControlIconList.Ticket,
                     Tooltip = ItemName.TicketPlural
                 };
                 m_tclMain.TabPages.Add(m_tabTicket);
@@ -150,7 +150,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(Global.Global.IsEnabled(ClientFeatureType.Appointment)) {
                 m_tabAppointment = new XtraTabPage {
                     Name = "Appointment",
-                    ImageIndex = (int)ControlIconList.Calendar,
+                    ImageIndex = ControlIconList.Calendar,
                     Tooltip = ItemName.AppointmentPlural
                 };
                 m_tclMain.TabPages.Add(m_tabAppointment);
@@ -159,7 +159,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(Global.Global.IsEnabled(ClientFeatureType.Note)) {
                 m_tabNote = new XtraTabPage {
                     Name = "Note",
-                    ImageIndex = (int)ControlIconList.Note,
+                    ImageIndex = ControlIconList.Note,
                     Tooltip = ItemName.NotePlural
                 };
                 m_tclMain.TabPages.Add(m_tabNote);
@@ -169,28 +169,28 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             // so these four pages are always present.
             m_tabTask = new XtraTabPage {
                 Name = "Task",
-                ImageIndex = (int)ControlIconList.Task,
+                ImageIndex = ControlIconList.Task,
                 Tooltip = ItemName.TaskPlural
             };
             m_tclMain.TabPages.Add(m_tabTask);
 
             m_tabOpportunity = new XtraTabPage {
                 Name = "Opportunity",
-                ImageIndex = (int)ControlIconList.Opportunity,
+                ImageIndex = ControlIconList.Opportunity,
                 Tooltip = ItemName.OpportunityPlural
             };
             m_tclMain.TabPages.Add(m_tabOpportunity);
 
             m_tabSavedSearch = new XtraTabPage {
                 Name = "SavedSearch",
-                ImageIndex = (int)ControlIconList.SearchAdvanced,
+                ImageIndex = ControlIconList.SearchAdvanced,
                 Tooltip = ItemName.SavedSearchPlural
             };
             m_tclMain.TabPages.Add(m_tabSavedSearch);
 
             m_tabSMS = new XtraTabPage {
                 Name = "SMS",
-                ImageIndex = (int)ControlIconList.SMS,
+                ImageIndex = ControlIconList.SMS,
                 Tooltip = ItemName.SMSPlural
             };
             m_tclMain.TabPages.Add(m_tabSMS);
@@ -198,7 +198,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(Global.Global.IsEnabled(ClientFeatureType.Phone)) {
                 m_tabCall = new XtraTabPage {
                     Name = "Call",
-                    ImageIndex = (int)ControlIconList.PhoneCall,
+                    ImageIndex = ControlIconList.PhoneCall,
                     Tooltip = ItemName.CallPlural
                 };
                 m_tclMain.TabPages.Add(m_tabCall);
@@ -207,7 +207,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel {
             if(Global.Global.IsEnabled(ClientFeatureType.Scanner)) {
                 m_tabScan = new XtraTabPage {
                     Name = "Scan",
-                    ImageIndex = (int)ControlIconList.Scan,
+                    ImageIndex = ControlIconList.Scan,
                     Tooltip = ItemName.ScanPlural
                 };
                 m_tclMain.TabPages.Add(m_tabScan);
