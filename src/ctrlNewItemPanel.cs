@@ -140,7 +140,7 @@ namespace PELDEBEX.Client.Main.NewItemPanel
             base.AddSupportedAction("Main.NewItemPanel.SupportedKeys.ShowTabPage", new ActionModuleHandler(OnShowTabPage));
         }    
 
-        #region Enpoints
+        #region Endpoints
         private void ctrlNewItemPanel_Load(object sender, EventArgs e)
         {
             // causes start module to be launched
@@ -160,7 +160,6 @@ namespace PELDEBEX.Client.Main.NewItemPanel
 
         private void SetItemCount(SetItemCountArgs args)
         {
-            bool have;
             // Item types without a case here leave every tooltip unchanged. Their args are still
             // stored by the caller and replayed on language change.
             switch (args.ItemType)
@@ -169,71 +168,61 @@ namespace PELDEBEX.Client.Main.NewItemPanel
                     // The counts appear only when at least one of them is non-zero. For example,
                     // known 3 and unknown 2 give "<plural name> [3/2]", while 0 and 0 give the
                     // plural name alone.
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgEmailLog.Tooltip = LanguageService.GetString("Common.Entity.EmailPlural");
                     else
                         m_tpgEmailLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.EmailPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.Fax:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgFaxLog.Tooltip = LanguageService.GetString("Common.Entity.FaxPlural");
                     else
                         m_tpgFaxLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.FaxPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.Recording:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgRecordingLog.Tooltip = LanguageService.GetString("Common.Entity.RecordingPlural");
                     else
                         m_tpgRecordingLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.RecordingPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.ScanFile:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgScanLog.Tooltip = LanguageService.GetString("Common.Entity.ScanPlural");
                     else
                         m_tpgScanLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.ScanPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.PhoneCall:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgPhoneLog.Tooltip = LanguageService.GetString("Common.Entity.PhoneCallPlural");
                     else
                         m_tpgPhoneLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.PhoneCallPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.Calendar:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgCalendarLog.Tooltip = LanguageService.GetString("Common.Entity.CalendarPlural");
                     else
                         m_tpgCalendarLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.CalendarPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.Note:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgNoteLog.Tooltip = LanguageService.GetString("Common.Entity.NotePlural");
                     else
                         m_tpgNoteLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.NotePlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.Task:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgTaskLog.Tooltip = LanguageService.GetString("Common.Entity.TaskPlural");
                     else
                         m_tpgTaskLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.TaskPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.Opportunity:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgOpportunityLog.Tooltip = LanguageService.GetString("Common.Entity.OpportunityPlural");
                     else
                         m_tpgOpportunityLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.OpportunityPlural"), args.IncomingKnown, args.IncomingUnknown);
                     break;
                 case ItemType.Sales:
-                    have = args.IncomingKnown != 0 || args.IncomingUnknown != 0;
-                    if (!have)
+                    if (args.IncomingKnown == 0 && args.IncomingUnknown == 0)
                         m_tpgSalesLog.Tooltip = LanguageService.GetString("Common.Entity.SalesPlural");
                     else
                         m_tpgSalesLog.Tooltip = string.Format("{0} [{1}/{2}]", LanguageService.GetString("Common.Entity.SalesPlural"), args.IncomingKnown, args.IncomingUnknown);
